@@ -59,6 +59,7 @@ public class RobotSelection : MonoBehaviour
             PlayerPrefs.SetInt(Constants.Robot3, 0);
             PlayerPrefs.SetInt(Constants.Robot4, 0);
             PlayerPrefs.SetInt(Constants.Robot5, 0);
+            PlayerPrefs.SetInt(Constants.LastLevelUnLock, 1);
         }
     }
 

@@ -2,8 +2,8 @@ using UnityEngine;
 namespace HWRWeaponSystem
 {
     /// <summary>
-    /// On death, marks the DamageManager dead, plays Dead, credits MoneyPlus and ScorePlus to a
-    /// BuyMenu if one exists, and destroys the object.
+    /// On death, marks the DamageManager dead, plays Dead, counts the kill, credits MoneyPlus and
+    /// ScorePlus to a BuyMenu if one exists, and destroys the object.
     /// </summary>
     public class PlayerDead : MonoBehaviour
     {
@@ -39,6 +39,12 @@ namespace HWRWeaponSystem
             {
                 buy.Money += MoneyPlus;
                 buy.Score += ScorePlus;
+            }
+            //count the kill, and once all the level's enemies are dead show its complete objective
+            Constants.killCounter++;
+            if (Constants.killCounter == Constants.totalEnemies)
+            {
+                LevelHandler.instance.ShowLevelCompleteObjective(Constants.level);
             }
             // The 4 second delay leaves the Dead animation time to play.
             Destroy(gameObject, 4f);
