@@ -35,7 +35,7 @@ public static class Commands
                 Input.SetButton(w[1], false);
                 break;
             case "axis" when w.Length > 2:
-                Input.SetAxis(w[1], Number(w[2]));
+                Input.SetAxis(string.Join(" ", w[1..^1]), Number(w[^1]));
                 break;
             case "wait" when w.Length > 1:
                 for (int i = (int)Math.Round(Number(w[1]) / Engine.Step); i > 0 && !Application.quitting; i--)
