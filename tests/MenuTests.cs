@@ -37,6 +37,7 @@ public class MenuTests
     public void EscapeOpensTheExitPanelNoClosesItYesQuits()
     {
         Game.Menu();
+        Assert.Null(Game.Find("ExitPanel"));
         Assert.Contains("AppLovin", Game.Log("key Escape"));
         Assert.NotNull(Game.Find("ExitPanel"));
         Game.Run("tap No");
