@@ -181,6 +181,7 @@ public class GameUIController : MonoBehaviour
     public void Resume()
     {
         GamePausedDialogue.SetActive(false);
+        Constants.GamePaused = false;
         audioSource.PlayOneShot(buttonSound);
         Time.timeScale = 1;
     }
@@ -213,15 +214,16 @@ public class GameUIController : MonoBehaviour
     public void Next()
     {
         audioSource.PlayOneShot(buttonSound);
-        Constants.level++;
-        // The counter advances first, so reaching 10 returns to the menu and Next loads GamePlay
-        // only for levels 2 through 9.
-        if (Constants.level != 10)
+        // Next loads levels 2 through 10; after level 10 it returns to the menu, where Play replays
+        // level 10 and the menu runs unfrozen.
+        if (Constants.level < 10)
         {
+            Constants.level++;
             SceneManager.LoadScene("GamePlay");
         }
         else
         {
+            Time.timeScale = 1;
             SceneManager.LoadScene("Menu");
         }
     }

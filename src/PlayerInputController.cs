@@ -199,10 +199,12 @@ public class PlayerInputController : MonoBehaviour
             if (RotationX >0)
             {
                 PlayerAnimator.SetBool("WalkTurnRight", true);
+                PlayerAnimator.SetBool("WalkTurnLeft", false);
             }
             if (RotationX < 0)
             {
                 PlayerAnimator.SetBool("WalkTurnLeft", true);
+                PlayerAnimator.SetBool("WalkTurnRight", false);
             }
             if (RotationX == 0)
             {
@@ -222,9 +224,9 @@ public class PlayerInputController : MonoBehaviour
             PlayerAnimator.SetBool("BackWalk", true);
             moveDirection = controller.transform.TransformDirection(new Vector3(0f, 0, -1f));
         }
-        else if (movementX == 0 && movementY == 0)
+        else
        { 
-            //if player pressed nothing, then idle animation will be played
+            //if player pressed neither up nor down, then idle animation will be played
             PlayerAnimator.SetBool("Idle", true);
             PlayerAnimator.SetBool("Walk", false);
             PlayerAnimator.SetBool("BackWalk", false);

@@ -18,15 +18,14 @@ public class PlayerTriggers : MonoBehaviour {
 	}
 
 	//if player tiggered with objectay thn following method will wor
-	private void OnTriggerStay(Collider other)
+	private void OnTriggerEnter(Collider other)
 	{
 		//if il triggered with gamecomplete tigger thn complete game method will be call
 		if (other.tag == "GameCompleteTrigger") {
             //if there is bomb sphere, then boom sphere shod be appear
             if (other.gameObject.transform.GetChild(0))
             {
-                // OnTriggerStay fires every physics step while inside, so Complete is scheduled
-                // again each step. The earliest call runs 5 seconds after entry.
+                // Complete is scheduled once, on entry, and runs 5 seconds later.
                 other.gameObject.transform.GetChild(0).gameObject.SetActive(true);
             }
 			//after 5 sec , complete mehod will be call

@@ -52,6 +52,8 @@ public class GamePlayTests
         Assert.InRange(Game.Robot.transform.position.z, 5.5f, 6.5f);
         Assert.True(Flags(Game.Robot).GetBool("Walk"));
         Assert.True(Game.Find("Player").GetComponent<AudioSource>().isPlaying);
+        Game.Run("axis Vertical 0", "axis Horizontal 1", "wait 0.5", "axis Horizontal 0", "axis Vertical 1");
+        Assert.InRange(Game.Robot.transform.position.z, 5.5f, 6.5f);
         Game.Run("axis Vertical -1", "axis Mouse X 1", "wait 0.5");
         Assert.InRange(Game.Robot.transform.position.z, 2.5f, 3.5f);
         Assert.Equal(new[] { "BackWalk", "TurnRight" }, flags.Where(Flags(Game.Robot).GetBool));
@@ -168,6 +170,9 @@ public class GamePlayTests
         Assert.Equal(2, PlayerPrefs.GetInt(Constants.LastLevelUnLock));
         Assert.Equal(1, PlayerPrefs.GetInt("Level1"));
         Assert.Equal(0, Time.timeScale);
+        int coins = Game.Coins;
+        Game.Run("tap GamePaused", "tap Resume", "wait 3");
+        Assert.Equal(coins, Game.Coins);
     }
 
     [Fact]
@@ -209,7 +214,7 @@ public class GamePlayTests
     }
 
     [Fact]
-    public void RestartReplaysTheLevelAndNextGoesOnUntilTheMenuAfterLevel9()
+    public void RestartReplaysTheLevelAndNextGoesOnUntilTheMenuAfterLevel10()
     {
         Game.Level(4);
         Game.Run("tap OK", "tap Restart");
@@ -218,7 +223,12 @@ public class GamePlayTests
         Assert.StartsWith("Level 5", Game.Text("ObjectiveText"));
         Constants.level = 9;
         Game.Run("tap Next");
+        Assert.StartsWith("Level 10", Game.Text("ObjectiveText"));
+        Game.Run("tap Next");
         Assert.Equal("Menu", Application.loadedLevelName);
+        Assert.Equal(1, Time.timeScale);
+        Game.Run("tap PlayMainMenu", "tap PlayRobotSelection", "tap PlayLevelSelection");
+        Assert.StartsWith("Level 10", Game.Text("ObjectiveText"));
     }
 
     [Fact]
