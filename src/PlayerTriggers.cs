@@ -25,7 +25,6 @@ public class PlayerTriggers : MonoBehaviour {
             //if there is bomb sphere, then boom sphere shod be appear
             if (other.gameObject.transform.GetChild(0))
             {
-                // Complete is scheduled once, on entry, and runs 5 seconds later.
                 other.gameObject.transform.GetChild(0).gameObject.SetActive(true);
             }
 			//after 5 sec , complete mehod will be call

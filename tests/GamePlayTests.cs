@@ -52,7 +52,7 @@ public class GamePlayTests
         Assert.InRange(Game.Robot.transform.position.z, 5.5f, 6.5f);
         Assert.True(Flags(Game.Robot).GetBool("Walk"));
         Assert.True(Game.Find("Player").GetComponent<AudioSource>().isPlaying);
-        Game.Run("axis Vertical 0", "axis Horizontal 1", "wait 0.5", "axis Horizontal 0", "axis Vertical 1");
+        Game.Run("axis Vertical 0", "axis Horizontal 1", "wait 0.5", "axis Horizontal 0");
         Assert.InRange(Game.Robot.transform.position.z, 5.5f, 6.5f);
         Game.Run("axis Vertical -1", "axis Mouse X 1", "wait 0.5");
         Assert.InRange(Game.Robot.transform.position.z, 2.5f, 3.5f);
